@@ -136,7 +136,8 @@ int bccmdSetPio32(uint32_t handle, uint32_t mask, uint32_t direction, uint32_t v
 
 int bccmdGetPio32(uint32_t handle, uint32_t *direction, uint32_t *value)
 {
-    int result = check_pio32(handle, 0, direction);
+    uint32_t errLines;
+    int result = check_pio32(handle, 0, &errLines);
     if (result == BC_SUCCESS)
     {
         *direction = chip.direction;
