@@ -74,8 +74,9 @@ namespace BlueTest3
             {
                 Microsoft.VisualBasic.Interaction.MsgBox("The current offset is non-zero. Reset it to zero with PSTool / PSCli before trying again.", Microsoft.VisualBasic.MsgBoxStyle.Exclamation, "Current offset non-zero");
                 // Suppresses the final pass or fail line because the abort has already been
-                // reported. The return value is still the success code from the read.
+                // reported. Nothing was written, so the test does not return success.
                 show = false;
+                retVal = -1;
                 Test.dialog.report(true, "Operation aborted");
             }
             else

@@ -222,6 +222,8 @@ namespace BlueTest3
             whenWindowOpens(window => warned = true);
             Assert.Equal("Operation aborted", run(66, "2441", "2441.01").Last());
             Assert.True(warned);
+            whenWindowOpens(window => { });
+            Assert.NotEqual((int)eBCRET.BC_SUCCESS, ((Test)find<ListBox>("tests").SelectedItem).performTest());
         }
     }
 }
