@@ -41,11 +41,8 @@ namespace BlueTest3
         {
             UInt32 mapMask = 0;
             UInt32 value = 0;
-            int retVal;
 
-            retVal = TestEngine.bccmdGetPio32(Test.engine.truetest_handle, ref mapMask, ref value);
-            
-            return (retVal != (int)eBCRET.BC_ARG_ERR);
+            return TestEngine.bccmdGetPio32(Test.engine.truetest_handle, ref mapMask, ref value) != (int)eBCRET.BC_ARG_ERR;
         }
     }
 }

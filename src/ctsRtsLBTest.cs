@@ -21,9 +21,7 @@ namespace BlueTest3
 
         public override int performTest()
         {
-            int retVal = TestEngine.radiotestCtsRtsLb(Test.engine.truetest_handle);
-
-            return retVal;
+            return TestEngine.radiotestCtsRtsLb(Test.engine.truetest_handle);
         }
     }
 }

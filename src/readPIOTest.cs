@@ -43,16 +43,12 @@ namespace BlueTest3
         /// </summary>
         public override int Write()
         {
-            int retVal;
-
             setReport("");
             pioMask = (UInt32)Parameters[0].Value;
             value = (UInt32)Parameters[1].Value;
 
             // Any bits above 15 in the parameters are dropped.
-            retVal = TestEngine.bccmdSetPio(Test.engine.truetest_handle, (UInt16)pioMask, (UInt16)value);
-
-            return retVal;
+            return TestEngine.bccmdSetPio(Test.engine.truetest_handle, (UInt16)pioMask, (UInt16)value);
         }
     }
 

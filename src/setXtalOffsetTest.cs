@@ -60,7 +60,6 @@ namespace BlueTest3
             bool show = true;
             int retVal = 0;
             
-            show = true;
             Test.dialog.report(true, "Setting the XTAL offset...");
             
             retVal = TestEngine.psReadXtalOffset(Test.engine.truetest_handle, ref pskeyOffset);
