@@ -39,10 +39,10 @@ namespace BlueTest3
         /// </summary>
         public static bool SupportExtended()
         {
-            UInt32 mapMask = 0;
+            UInt32 direction = 0;
             UInt32 value = 0;
 
-            return TestEngine.bccmdGetPio32(Test.engine.truetest_handle, ref mapMask, ref value) != (int)eBCRET.BC_ARG_ERR;
+            return TestEngine.bccmdGetPio32(Test.engine.truetest_handle, ref direction, ref value) != (int)eBCRET.BC_ARG_ERR;
         }
     }
 }
