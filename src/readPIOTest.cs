@@ -80,7 +80,7 @@ namespace BlueTest3
             // We cant to read the present value of PIO lines
             // but these have to be set as PIO before reading them.
             // Hence we'll set ALL LINES!
-            int retVal = TestEngine.bccmdMapPio32(Test.engine.truetest_handle, (UInt32)mapMask, ALL_LINES_AS_PIO, ref errLines);
+            int retVal = TestEngine.bccmdMapPio32(Test.engine.truetest_handle, mapMask, ALL_LINES_AS_PIO, ref errLines);
             // The get is made only after the mapping succeeds; on a mapping failure, errLines
             // holds the lines that could not be mapped.
             if (retVal == (int)eBCRET.BC_SUCCESS)
@@ -130,7 +130,7 @@ namespace BlueTest3
             Parameters[0] = new TestParam();
             Parameters[0].Name = "Map Mask (hex)";
             Parameters[0].Value = 0xFFC0000;
-            Parameters[0].Type = eDataType.x8; ;
+            Parameters[0].Type = eDataType.x8;
             enabled = true;
         }
 
@@ -239,7 +239,7 @@ namespace BlueTest3
             Parameters[1] = new TestParam();
             Parameters[1].Name = "Values (hex)";
             Parameters[1].Value = 0;
-            Parameters[1].Type = eDataType.x4; ;
+            Parameters[1].Type = eDataType.x4;
             enabled = true;
         }
 
