@@ -43,11 +43,11 @@ namespace BlueTest3
                     Test.dialog.report(true, string.Format("    Local oscillator level: {0}", arrayData[3]));
                     // The IQ trim and frequency error are shown in hex, and the other fields in
                     // decimal.
-                    Test.dialog.report(true, string.Format("    IQ trim: 0x" + Microsoft.VisualBasic.Strings.Format(arrayData[4], "X")));
+                    Test.dialog.report(true, string.Format("    IQ trim: 0x{0:X}", arrayData[4]));
                     Test.dialog.report(true, string.Format("    Signal/image ratio for IQ trim: {0}", arrayData[5]));
                     Test.dialog.report(true, string.Format("    Internal receiver attenuation: {0}", arrayData[6]));
                     Test.dialog.report(true, string.Format("    Local Oscillator Amplitude: {0}", arrayData[7]));
-                    Test.dialog.report(true, string.Format("    Frequency Error: 0x" + Microsoft.VisualBasic.Strings.Format(arrayData[8], "X")));
+                    Test.dialog.report(true, string.Format("    Frequency Error: 0x{0:X}", arrayData[8]));
                     Test.dialog.report(true, string.Format("    Receive Frequency Error: {0}", arrayData[9]));
                 }
 
